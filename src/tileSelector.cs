@@ -1,0 +1,172 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class tileSelector : MonoBehaviour
+{
+    public Camera cam;
+    public GameObject tempItem;
+    public int spawn;
+    public GlobalEnergyState globalVals;
+    public float lift;
+    public GameObject battery;
+    public GameObject city;
+    public GameObject mine;
+    public GameObject solar;
+    public GameObject airTank;
+    public GameObject house;
+    public GameObject myParticle;
+    public GameObject particleInstance;
+    Mesh mesh;
+    // Start is called before the first frame update
+    void Start()
+    {
+        globalVals = FindObjectOfType<GlobalEnergyState>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(Input.GetMouseButtonDown(0))
+        {
+            RaycastHit hit;
+
+            if (Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit))
+            {
+                MeshCollider meshCollider = hit.collider as MeshCollider;
+                if ((meshCollider == null) || (meshCollider.sharedMesh == null))
+                {
+                    return;
+                }
+
+                // The selection is stored before the call so the state already holds the new tile
+                // when callmebby runs.
+                globalVals.CurrentSelectedTriangle = hit.triangleIndex;
+                globalVals.callmebby(hit.triangleIndex);
+
+            }
+        }
+    }
+
+    public Vector3[] getNormals()
+    {
+        return GetComponent<MeshCollider>().sharedMesh.normals;
+    }
+
+    public Vector3 GetCenter()
+    {
+        return GetComponent<MeshCollider>().transform.position;
+    }
+
+    public Transform getParentTrans()
+    {
+        return gameObject.transform.parent.transform;
+    }
+
+    /// <summary>
+    /// Tile is a triangle index of the collider mesh; its three corners are entries tile * 3 to
+    /// tile * 3 + 2.
+    /// </summary>
+    public BuildingBase placeObject(int tile, GlobalEnergyState.EnumBuilding building)
+    {
+        int idx = (tile * 3);
+        float angle = 0;
+
+
+        Mesh mesh = GetComponent<MeshCollider>().sharedMesh;
+
+
+        Vector3[] pointUp = mesh.normals;
+        Vector3[] vertices = mesh.vertices;
+
+        // Summing the three corner normals gives the face direction; it is not normalised, so its
+        // length scales the lift offset.
+        Vector3 pointy = pointUp[idx] + pointUp[idx +1] + pointUp[idx + 2];
+
+        // Normals are in mesh space and must be turned into world space before building a
+        // rotation.
+        pointy = transform.TransformDirection(pointy);
+        // The building's forward axis points away from the surface, with world up as the roll
+        // reference.
+        Quaternion prependRotation = Quaternion.LookRotation(pointy, Vector3.up);
+        // Angle is always 0 here, so this rotation adds nothing yet.
+        Quaternion angleRotation = Quaternion.AngleAxis(angle, pointy);
+        Quaternion finalAngle = angleRotation * prependRotation;
+
+
+        // Average of the three corners, e.g. (0,0,0), (3,0,0), (0,3,0) gives (1,1,0).
+        Vector3 center = (vertices[idx] + vertices[idx + 1] + vertices[idx + 2]) / 3.0f;
+        center = transform.TransformPoint(center);
+
+        // Each case spawns the prefab above the face, parents it to the planet so it moves with
+        // it, and tags it with its tile.
+        switch(building)
+        {
+            case (GlobalEnergyState.EnumBuilding.AirStorage):
+                GameObject airGO = Instantiate(airTank, center + (pointy * lift), finalAngle);
+                airGO.transform.parent = this.gameObject.transform;
+                OxygenStore airComp = airGO.AddComponent<OxygenStore>();
+                airComp.setTile(tile);
+                return airComp;
+            case (GlobalEnergyState.EnumBuilding.Battery):
+                GameObject go = Instantiate(battery, center + (pointy * lift), finalAngle);
+                go.transform.parent = this.gameObject.transform;
+                Battery comp = go.AddComponent<Battery>();
+                comp.setTile(tile);
+                return comp;
+            case (GlobalEnergyState.EnumBuilding.City):
+                GameObject build = Instantiate(city, center + (pointy * lift), finalAngle);
+                build.transform.parent = this.gameObject.transform;
+                City cityComp = build.AddComponent<City>();
+                cityComp.setTile(tile);
+                return cityComp;
+            case (GlobalEnergyState.EnumBuilding.House):
+                GameObject houseGO = Instantiate(house, center + (pointy * lift), finalAngle);
+                houseGO.transform.parent = this.gameObject.transform;
+                House houseComp = houseGO.AddComponent<House>();
+                houseComp.setTile(tile);
+                return houseComp;
+            case (GlobalEnergyState.EnumBuilding.Mine):
+                GameObject mineGO = Instantiate(mine, center + (pointy * lift), finalAngle);
+                mineGO.transform.parent = this.gameObject.transform;
+                Mine mineComp = mineGO.AddComponent<Mine>();
+                mineComp.setTile(tile);
+                return mineComp;
+            case (GlobalEnergyState.EnumBuilding.SolarPanel):
+                GameObject solarGO = Instantiate(solar, center + (pointy * lift), finalAngle);
+                solarGO.transform.parent = this.gameObject.transform;
+                SolarPanel solarComp = solarGO.AddComponent<SolarPanel>();
+                solarComp.setTile(tile);
+                // Only the solar panel is switched on at placement.
+                solarComp.enableBuilding();
+                return solarComp;
+        }
+        // Any building type without a case places nothing and returns null.
+        return null;
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        
+        Debug.Log("ENTERED");
+        GameObject cometObj = other.gameObject;
+        myParticle = GameObject.Find("RocketEffects");
+        myParticle.transform.position = cometObj.transform.position;
+
+        // The copy is made after moving the source, so it spawns at the comet's position.
+        particleInstance = Instantiate(myParticle);
+        StartCoroutine("cometParticles");
+    }
+
+    IEnumerator cometParticles()
+    {
+        Debug.Log("in the iterator");
+        // The effect shows for five seconds before both the source object and the copy are
+        // cleared.
+        yield return new WaitForSeconds(5.0f);
+        Debug.Log("in the iterator after yeild");
+        myParticle.SetActive(false);
+        Destroy(particleInstance);
+    }
+
+}
