@@ -79,7 +79,7 @@ public static class Scenes
         Make("RocketEffects").AddComponent<ParticleSystem>();
         Make("SolarFlare", "solarFlareTag").AddComponent<Light>().intensity = 0;
         foreach (string tag in new[] { "dayText", "EnergyTextTag", "ratioEnergy", "oxygenTextTag", "ratioOxygen",
-                     "metalTextTag", "buildingCounterTag", "genericWarningText" })
+                     "metalTextTag", "peopleTextTag", "buildingCounterTag", "genericWarningText" })
             Make(tag, tag).AddComponent<Text>();
         foreach (string tag in new[] { "energyBarFG", "oxygenBarFG", "rocketProgressFG" })
             Make(tag, tag).AddComponent<Image>();

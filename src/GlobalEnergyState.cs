@@ -448,7 +448,8 @@ public class GlobalEnergyState : MonoBehaviour
 
     public void UpdatePeopleCounter(int newPeople)
     {
-
+        GameObject.FindGameObjectWithTag("peopleTextTag").GetComponent<Text>().text =
+            "" + newPeople;
     }
 
     public void UpdateMetalCounter(float newMetal)

@@ -33,6 +33,7 @@ public class GameTests
         Assert.InRange((city.transform.position - center).magnitude, 0.2f, 0.4f);
         Assert.Equal("1/10", Text("buildingCounterTag"));
         Assert.Equal("2000", Text("metalTextTag"));
+        Assert.Equal("50", Text("peopleTextTag"));
         Assert.Equal("Day 0", Text("dayText"));
         Assert.Matches("^199[0-9]/2000$", Text("ratioEnergy"));
         Assert.Matches("^199[0-9]/2000$", Text("ratioOxygen"));
