@@ -76,7 +76,7 @@ public static class Scenes
         state.pirates = Prefab("pirates");
         state.pirates.AddComponent<PirateMovement>();
 
-        Make("RocketEffects").AddComponent<ParticleSystem>();
+        Make("RocketEffects").AddComponent<ParticleSystem>().Play();
         Make("SolarFlare", "solarFlareTag").AddComponent<Light>().intensity = 0;
         foreach (string tag in new[] { "dayText", "EnergyTextTag", "ratioEnergy", "oxygenTextTag", "ratioOxygen",
                      "metalTextTag", "peopleTextTag", "buildingCounterTag", "genericWarningText" })

@@ -150,7 +150,10 @@ public class tileSelector : MonoBehaviour
         
         Debug.Log("ENTERED");
         GameObject cometObj = other.gameObject;
-        myParticle = GameObject.Find("RocketEffects");
+        // Found once and kept, since the source is hidden between impacts and Find sees active
+        // objects only; it is shown again for each impact.
+        if (myParticle == null) myParticle = GameObject.Find("RocketEffects");
+        myParticle.SetActive(true);
         myParticle.transform.position = cometObj.transform.position;
 
         // The copy is made after moving the source, so it spawns at the comet's position.

@@ -179,7 +179,7 @@ public class GameTests
     {
         Start("MainGame");
         string log = Do("wait 0.5");
-        for (int comet = 1; comet <= 1; comet++)
+        for (int comet = 1; comet <= 2; comet++)
         {
             log += Do("key Alpha2");
             Assert.EndsWith("shown", Shown("cometWarning"));
@@ -188,6 +188,7 @@ public class GameTests
             Assert.Equal(0, Count("RocketEffects(Clone)"));
             log += Do("wait 1");
             Assert.Equal(1, Count("RocketEffects(Clone)"));
+            Assert.EndsWith("particles playing", Shown("RocketEffects(Clone)"));
             float[] effect = Position("RocketEffects(Clone)");
             Assert.InRange(effect[2], -6f, -5f);
             log += Do("wait 5");
