@@ -12,7 +12,14 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        Start(args.Length > 0 ? args[0] : "MainMenu");
+        string scene = args.Length > 0 ? args[0] : "MainMenu";
+        Scenes.Register();
+        if (!Engine.scenes.ContainsKey(scene))
+        {
+            Console.WriteLine("No scene named " + scene + "; the scenes are " + string.Join(", ", Engine.scenes.Keys));
+            return;
+        }
+        Engine.Load(scene);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
     }
