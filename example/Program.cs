@@ -12,22 +12,22 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        string scene = args.Length > 0 ? args[0] : "MainMenu";
-        Scenes.Register();
-        if (!Engine.scenes.ContainsKey(scene))
-        {
-            Console.WriteLine("No scene named " + scene + "; the scenes are " + string.Join(", ", Engine.scenes.Keys));
-            return;
-        }
-        Engine.Load(scene);
+        if (!Start(args.Length > 0 ? args[0] : "MainMenu")) return;
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    public static void Start(string scene)
+    /// <summary>Builds the named scene; false, with the scenes named, where there is none.</summary>
+    public static bool Start(string scene)
     {
         Scenes.Register();
+        if (!Engine.scenes.ContainsKey(scene))
+        {
+            Console.WriteLine("No scene named " + scene + "; the scenes are " + string.Join(", ", Engine.scenes.Keys));
+            return false;
+        }
         Engine.Load(scene);
+        return true;
     }
 
     /// <summary>Runs one command; key, click, drag and press then run one frame.</summary>
