@@ -17,7 +17,8 @@ public static class Program
         while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    /// <summary>Builds the named scene; false, with the scenes named, where there is none.</summary>
+    /// <summary>Builds the named scene and runs its first frame, as the engine draws it before the player
+    /// acts; false, with the scenes named, where there is none.</summary>
     public static bool Start(string scene)
     {
         Scenes.Register();
@@ -27,6 +28,7 @@ public static class Program
             return false;
         }
         Engine.Load(scene);
+        Engine.Frame(frameTime);
         return true;
     }
 
