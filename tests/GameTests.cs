@@ -165,13 +165,8 @@ public class GameTests
         Assert.Equal("12000", Text("metalTextTag"));
         Assert.Contains("fill 0.100", Shown("rocketProgressFG"));
 
-        TextWriter screen = Console.Out;
-        var output = new StringWriter();
         Console.SetIn(new StringReader("key Escape\nshow\n"));
-        Console.SetOut(output);
-        try { Program.Main(new[] { "MainGame" }); }
-        finally { Console.SetOut(screen); }
-        Assert.DoesNotContain("scene", output.ToString());
+        Assert.DoesNotContain("scene", Printed(() => Program.Main(new[] { "MainGame" })));
     }
 
     [Fact]

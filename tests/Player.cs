@@ -17,14 +17,20 @@ static class Player
     }
 
     /// <summary>Runs the commands and gives back all that they printed.</summary>
-    public static string Do(params string[] commands)
+    public static string Do(params string[] commands) => Printed(() =>
+    {
+        foreach (string command in commands) Program.Run(command);
+    });
+
+    /// <summary>Runs the action and gives back all that it printed.</summary>
+    public static string Printed(Action action)
     {
         TextWriter screen = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
         try
         {
-            foreach (string command in commands) Program.Run(command);
+            action();
         }
         finally
         {
