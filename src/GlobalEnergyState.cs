@@ -271,8 +271,8 @@ public class GlobalEnergyState : MonoBehaviour
     {
         // Spawned facing the planet center, offset to x = -10.
         Vector3 tinykitty = TileSelectorReference.GetCenter();
-        Quaternion boha = Quaternion.LookRotation(tinykitty, Vector3.up);
         tinykitty.x = -10f;
+        Quaternion boha = Quaternion.LookRotation(TileSelectorReference.GetCenter() - tinykitty, Vector3.up);
         GameObject drunkof = Instantiate(pirates, tinykitty, boha);
     }
 

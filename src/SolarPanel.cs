@@ -40,7 +40,9 @@ public class SolarPanel : BuildingBase
         int triangleIdex = this.tile;
         // Three entries per triangle, so tile n reads entry n*3; e.g. tile 4 reads index 12.
         Vector3 normalToTile = normal[triangleIdex * 3];
-        normalToTile = transform.TransformPoint(normalToTile);
+        // The normal is in the planet's mesh space, so it is turned into world space as a direction,
+        // like sunDir.
+        normalToTile = transform.parent.TransformDirection(normalToTile);
         // Negated because sunDir points away from the light, so a tile facing the light gives a
         // positive dot product.
         float energy = -1.0f * Vector3.Dot(normalToTile, sunDir);

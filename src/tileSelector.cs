@@ -164,12 +164,14 @@ public class tileSelector : MonoBehaviour
     IEnumerator cometParticles()
     {
         Debug.Log("in the iterator");
+        // Kept before the wait, since a later impact replaces particleInstance with its own copy.
+        GameObject myInstance = particleInstance;
         // The effect shows for five seconds before both the source object and the copy are
         // cleared.
         yield return new WaitForSeconds(5.0f);
         Debug.Log("in the iterator after yeild");
         myParticle.SetActive(false);
-        Destroy(particleInstance);
+        Destroy(myInstance);
     }
 
 }

@@ -118,7 +118,7 @@ public class GameTests
     {
         Start("MainGame");
         Do("wait 0.5", "press SolarPanelButton", tiles[0]);
-        Assert.InRange(int.Parse(Text("EnergyTextTag").Split(' ', '/')[2]), 300, 700);
+        Assert.InRange(int.Parse(Text("EnergyTextTag").Split(' ', '/')[2]), 80, 90);
         Do("wait 18");
         Assert.InRange(int.Parse(Text("EnergyTextTag").Split(' ', '/')[2]), -10, -9);
         Assert.Equal("Day 0", Text("dayText"));
