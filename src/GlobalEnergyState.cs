@@ -111,10 +111,10 @@ public class GlobalEnergyState : MonoBehaviour
     void Update()
     {
         // An empty registry means a fresh game, so the free city is placed on tile 500.
-        if (buildingRegistry.ToArray().Length == 0)
+        if (buildingRegistry.Count == 0)
         {
             CurrentSelectedBuilding = EnumBuilding.City;
-            callmebby(500);
+            buildOrToggle(500);
             Debug.Log("Placing startin base");
         }
         time += Time.deltaTime;
@@ -270,31 +270,31 @@ public class GlobalEnergyState : MonoBehaviour
     private void createPirateShip()
     {
         // Spawned facing the planet center, offset to x = -10.
-        Vector3 tinykitty = TileSelectorReference.GetCenter();
-        tinykitty.x = -10f;
-        Quaternion boha = Quaternion.LookRotation(TileSelectorReference.GetCenter() - tinykitty, Vector3.up);
-        GameObject drunkof = Instantiate(pirates, tinykitty, boha);
+        Vector3 spawnPosition = TileSelectorReference.GetCenter();
+        spawnPosition.x = -10f;
+        Quaternion spawnRotation = Quaternion.LookRotation(TileSelectorReference.GetCenter() - spawnPosition, Vector3.up);
+        Instantiate(pirates, spawnPosition, spawnRotation);
     }
 
     private void createComet(){
         StartCoroutine("createCometPanelCountdown");
             
-        Vector3 tinykitty = TileSelectorReference.GetCenter();
-        Quaternion boha = Quaternion.LookRotation(tinykitty, Vector3.up);
-        tinykitty.x = 10f;
-        GameObject drunkof = Instantiate(comet, tinykitty, boha);
+        Vector3 spawnPosition = TileSelectorReference.GetCenter();
+        Quaternion spawnRotation = Quaternion.LookRotation(spawnPosition, Vector3.up);
+        spawnPosition.x = 10f;
+        Instantiate(comet, spawnPosition, spawnRotation);
     }
 
     IEnumerator createCometPanelCountdown()
     {
         // Scaling the panel's x to 1 shows it and to 0 hides it.
         RectTransform panel = GameObject.FindGameObjectWithTag("cometWarning").GetComponent<RectTransform>();
-        Vector3 temp = panel.localScale;
-        temp.x = 1.0f;
-        panel.localScale = temp;
+        Vector3 scale = panel.localScale;
+        scale.x = 1.0f;
+        panel.localScale = scale;
         yield return new WaitForSeconds(5.0f);
-        temp.x = 0.0f;
-        panel.localScale = temp;
+        scale.x = 0.0f;
+        panel.localScale = scale;
     }
 
     /// <summary>
@@ -304,14 +304,14 @@ public class GlobalEnergyState : MonoBehaviour
     {
         Light sunLight = GameObject.FindGameObjectWithTag("solarFlareTag").GetComponent<Light>();
         RectTransform panel = GameObject.FindGameObjectWithTag("solarFlareWarning").GetComponent<RectTransform>();
-        Vector3 temp = panel.localScale;
+        Vector3 scale = panel.localScale;
         sunLight.intensity = 5f;
-        temp.x = 1.0f;
-        panel.localScale = temp;
+        scale.x = 1.0f;
+        panel.localScale = scale;
         solarFlareHappened = true;
         yield return new WaitForSeconds (30.0f);
-        temp.x = 0.0f;
-        panel.localScale = temp;
+        scale.x = 0.0f;
+        panel.localScale = scale;
         sunLight.intensity = 0f;
     }
 
@@ -319,13 +319,13 @@ public class GlobalEnergyState : MonoBehaviour
     {
         var delay = 2;
         RectTransform panel = GameObject.FindGameObjectWithTag("genericPanel").GetComponent<RectTransform>();
-        Vector3 temp = panel.localScale;
-        temp.x = 1.0f;
-        panel.localScale = temp;
+        Vector3 scale = panel.localScale;
+        scale.x = 1.0f;
+        panel.localScale = scale;
         GameObject.FindGameObjectWithTag("genericWarningText").GetComponent<Text>().text = msg;
         yield return new WaitForSeconds(delay);
-        temp.x = 0.0f;
-        panel.localScale = temp;
+        scale.x = 0.0f;
+        panel.localScale = scale;
 
     }
 
@@ -333,9 +333,9 @@ public class GlobalEnergyState : MonoBehaviour
     {
         Light sunLight = GameObject.FindGameObjectWithTag("solarFlareTag").GetComponent<Light>();
         RectTransform panel = GameObject.FindGameObjectWithTag("solarFlareWarning").GetComponent<RectTransform>();
-        Vector3 temp = panel.localScale;
-        temp.x = 1.0f;
-        panel.localScale = temp;
+        Vector3 scale = panel.localScale;
+        scale.x = 1.0f;
+        panel.localScale = scale;
         solarFlareHappened = true;
         sunLight.intensity = 5f;
         solarFlareTimer = 1800;
@@ -346,9 +346,9 @@ public class GlobalEnergyState : MonoBehaviour
         Light sunLight = GameObject.FindGameObjectWithTag("solarFlareTag").GetComponent<Light>();
         RectTransform panel = GameObject.FindGameObjectWithTag("solarFlareWarning").GetComponent<RectTransform>();
 
-        Vector3 temp = panel.localScale;
-        temp.x = 0.0f;
-        panel.localScale = temp;
+        Vector3 scale = panel.localScale;
+        scale.x = 0.0f;
+        panel.localScale = scale;
         sunLight.intensity = 0f;
     }
 
@@ -499,9 +499,9 @@ public class GlobalEnergyState : MonoBehaviour
 
     public void unpressButtons()
     {
-        foreach (Button i in FindObjectsOfType<Button>())
+        foreach (Button button in FindObjectsOfType<Button>())
         {
-            i.GetComponent<Image>().color = Color.white;
+            button.GetComponent<Image>().color = Color.white;
         }
         buildingSelected = false;
     }
@@ -520,7 +520,6 @@ public class GlobalEnergyState : MonoBehaviour
         CurrentSelectedBuilding = EnumBuilding.House;//select the button we just pressed
         GameObject.FindGameObjectWithTag("houseButton").GetComponent<Image>().color = Color.grey;
         BuildingSelected = true;
-        BuildingSelected = true;
     }
 
     public void createSolarButton()
@@ -528,7 +527,6 @@ public class GlobalEnergyState : MonoBehaviour
         unpressButtons();//make all buttons mundane
         CurrentSelectedBuilding = EnumBuilding.SolarPanel;//select the button we just pressed
         GameObject.FindGameObjectWithTag("SolarButton").GetComponent<Image>().color = Color.grey;
-        BuildingSelected = true;
         BuildingSelected = true;
     }
 
@@ -538,7 +536,6 @@ public class GlobalEnergyState : MonoBehaviour
         CurrentSelectedBuilding = EnumBuilding.AirStorage;//select the button we just pressed
         GameObject.FindGameObjectWithTag("AirButton").GetComponent<Image>().color = Color.grey;
         BuildingSelected = true;
-        BuildingSelected = true;
     }
 
     public void createBatteryButton()
@@ -546,7 +543,6 @@ public class GlobalEnergyState : MonoBehaviour
         unpressButtons();//make all buttons mundane
         CurrentSelectedBuilding = EnumBuilding.Battery;//select the button we just pressed
         GameObject.FindGameObjectWithTag("BatteryButton").GetComponent<Image>().color = Color.grey;
-        BuildingSelected = true;
         BuildingSelected = true;
     }
 
@@ -606,7 +602,7 @@ public class GlobalEnergyState : MonoBehaviour
     /// Clicking a tile that already has a building toggles it; otherwise the selected type is
     /// placed there.
     /// </summary>
-    public void callmebby(int tileId)
+    public void buildOrToggle(int tileId)
     {
         foreach(BuildingBase building in buildingRegistry)
         {

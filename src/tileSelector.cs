@@ -40,9 +40,9 @@ public class tileSelector : MonoBehaviour
                 }
 
                 // The selection is stored before the call so the state already holds the new tile
-                // when callmebby runs.
+                // when buildOrToggle runs.
                 globalVals.CurrentSelectedTriangle = hit.triangleIndex;
-                globalVals.callmebby(hit.triangleIndex);
+                globalVals.buildOrToggle(hit.triangleIndex);
 
             }
         }
