@@ -35,11 +35,10 @@ public class SolarPanel : BuildingBase
     /// Output scales with how squarely the tile faces the sun and is clamped to zero on the far
     /// side.
     /// </summary>
-    public float getEnergyMade(Vector3[] normal, Vector3 sunDir)
+    public float getEnergyMade(Vector3[] normals, Vector3 sunDir)
     {
-        int triangleIdex = this.tile;
         // Three entries per triangle, so tile n reads entry n*3; e.g. tile 4 reads index 12.
-        Vector3 normalToTile = normal[triangleIdex * 3];
+        Vector3 normalToTile = normals[tile * 3];
         // The normal is in the planet's mesh space, so it is turned into world space as a direction,
         // like sunDir.
         normalToTile = transform.parent.TransformDirection(normalToTile);

@@ -76,22 +76,22 @@ public class tileSelector : MonoBehaviour
         Mesh mesh = GetComponent<MeshCollider>().sharedMesh;
 
 
-        Vector3[] pointUp = mesh.normals;
+        Vector3[] normals = mesh.normals;
         Vector3[] vertices = mesh.vertices;
 
         // Summing the three corner normals gives the face direction; it is not normalised, so its
         // length scales the lift offset.
-        Vector3 pointy = pointUp[idx] + pointUp[idx +1] + pointUp[idx + 2];
+        Vector3 faceNormal = normals[idx] + normals[idx +1] + normals[idx + 2];
 
         // Normals are in mesh space and must be turned into world space before building a
         // rotation.
-        pointy = transform.TransformDirection(pointy);
+        faceNormal = transform.TransformDirection(faceNormal);
         // The building's forward axis points away from the surface, with world up as the roll
         // reference.
-        Quaternion prependRotation = Quaternion.LookRotation(pointy, Vector3.up);
+        Quaternion faceRotation = Quaternion.LookRotation(faceNormal, Vector3.up);
         // Angle is always 0 here, so this rotation adds nothing yet.
-        Quaternion angleRotation = Quaternion.AngleAxis(angle, pointy);
-        Quaternion finalAngle = angleRotation * prependRotation;
+        Quaternion angleRotation = Quaternion.AngleAxis(angle, faceNormal);
+        Quaternion finalRotation = angleRotation * faceRotation;
 
 
         // Average of the three corners, e.g. (0,0,0), (3,0,0), (0,3,0) gives (1,1,0).
@@ -103,37 +103,37 @@ public class tileSelector : MonoBehaviour
         switch(building)
         {
             case (GlobalEnergyState.EnumBuilding.AirStorage):
-                GameObject airGO = Instantiate(airTank, center + (pointy * lift), finalAngle);
+                GameObject airGO = Instantiate(airTank, center + (faceNormal * lift), finalRotation);
                 airGO.transform.parent = this.gameObject.transform;
                 OxygenStore airComp = airGO.AddComponent<OxygenStore>();
                 airComp.setTile(tile);
                 return airComp;
             case (GlobalEnergyState.EnumBuilding.Battery):
-                GameObject go = Instantiate(battery, center + (pointy * lift), finalAngle);
-                go.transform.parent = this.gameObject.transform;
-                Battery comp = go.AddComponent<Battery>();
-                comp.setTile(tile);
-                return comp;
+                GameObject batteryGO = Instantiate(battery, center + (faceNormal * lift), finalRotation);
+                batteryGO.transform.parent = this.gameObject.transform;
+                Battery batteryComp = batteryGO.AddComponent<Battery>();
+                batteryComp.setTile(tile);
+                return batteryComp;
             case (GlobalEnergyState.EnumBuilding.City):
-                GameObject build = Instantiate(city, center + (pointy * lift), finalAngle);
-                build.transform.parent = this.gameObject.transform;
-                City cityComp = build.AddComponent<City>();
+                GameObject cityGO = Instantiate(city, center + (faceNormal * lift), finalRotation);
+                cityGO.transform.parent = this.gameObject.transform;
+                City cityComp = cityGO.AddComponent<City>();
                 cityComp.setTile(tile);
                 return cityComp;
             case (GlobalEnergyState.EnumBuilding.House):
-                GameObject houseGO = Instantiate(house, center + (pointy * lift), finalAngle);
+                GameObject houseGO = Instantiate(house, center + (faceNormal * lift), finalRotation);
                 houseGO.transform.parent = this.gameObject.transform;
                 House houseComp = houseGO.AddComponent<House>();
                 houseComp.setTile(tile);
                 return houseComp;
             case (GlobalEnergyState.EnumBuilding.Mine):
-                GameObject mineGO = Instantiate(mine, center + (pointy * lift), finalAngle);
+                GameObject mineGO = Instantiate(mine, center + (faceNormal * lift), finalRotation);
                 mineGO.transform.parent = this.gameObject.transform;
                 Mine mineComp = mineGO.AddComponent<Mine>();
                 mineComp.setTile(tile);
                 return mineComp;
             case (GlobalEnergyState.EnumBuilding.SolarPanel):
-                GameObject solarGO = Instantiate(solar, center + (pointy * lift), finalAngle);
+                GameObject solarGO = Instantiate(solar, center + (faceNormal * lift), finalRotation);
                 solarGO.transform.parent = this.gameObject.transform;
                 SolarPanel solarComp = solarGO.AddComponent<SolarPanel>();
                 solarComp.setTile(tile);
