@@ -6,7 +6,7 @@ public class CometMovement : MonoBehaviour
     public bool enter = true;
     private Vector3 startPos;
     private Vector3 targetPos;
-    private float deltatimething;
+    private float progress;
 
     void Start()
     {
@@ -20,8 +20,8 @@ public class CometMovement : MonoBehaviour
     void Update()
     {
         // Reaches the origin after 8 seconds, after which Lerp clamps and the comet stays put.
-        deltatimething += Time.deltaTime / 8; 
-        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, deltatimething);
+        progress += Time.deltaTime / 8; 
+        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, progress);
     }
 
 

@@ -7,7 +7,7 @@ public class PirateMovement : MonoBehaviour
     private Vector3 startPos;
     private Vector3 targetPos;
 
-    private float deltatimething;
+    private float progress;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,8 +19,8 @@ public class PirateMovement : MonoBehaviour
     void Update()
     {
         // Dividing by 8 makes the move take about 8 seconds to reach the target.
-        deltatimething += Time.deltaTime / 8;
+        progress += Time.deltaTime / 8;
         // Lerp clamps the factor to 1, so the object stops at the target and stays there.
-        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, deltatimething);
+        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, progress);
     }
 }

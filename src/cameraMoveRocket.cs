@@ -8,7 +8,7 @@ public class cameraMoveRocket : MonoBehaviour
     public bool enter = true;
     private Vector3 startPos;
     private Vector3 targetPos;
-    private float deltatimething;
+    private float progress;
     void Start()
     {
         startPos = this.gameObject.transform.position;
@@ -22,8 +22,8 @@ public class cameraMoveRocket : MonoBehaviour
         restartScript();
         // Lerp factor grows by 1/128 per second, so the climb takes 128 seconds, then Lerp clamps
         // at the top.
-        deltatimething += Time.deltaTime/128;
-        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, deltatimething);
+        progress += Time.deltaTime/128;
+        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, progress);
     }
 
     private void restartScript()

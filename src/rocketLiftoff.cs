@@ -5,7 +5,7 @@ public class rocketLiftoff : MonoBehaviour
     public bool enter = true;
     private Vector3 startPos;
     private Vector3 targetPos;
-    private float deltatimething;
+    private float progress;
     // Start is called before the first frame update
     void Start()
     {
@@ -21,8 +21,8 @@ public class rocketLiftoff : MonoBehaviour
     {
         // Dividing by 128 stretches the climb to about 128 seconds before Lerp clamps at the
         // target.
-        deltatimething += Time.deltaTime / 128;
-        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, deltatimething);
+        progress += Time.deltaTime / 128;
+        this.gameObject.transform.position = Vector3.Lerp(startPos, targetPos, progress);
         // Spins 10 degrees per second about the local z axis while rising.
         transform.Rotate(0, 0, Time.deltaTime*10);
     }
