@@ -32,17 +32,10 @@ public class meshTesting : MonoBehaviour
                     return;
                 }
 
-                Mesh mesh1 = meshCollider.sharedMesh;
-                Vector3[] verts = mesh1.vertices;
-                int[] tris = mesh1.triangles;
-
                 Debug.Log("Hit Tri : " + hit.triangleIndex);
                 // Each triangle takes three entries in the index array, so triangle n starts at n
                 // * 3.
                 int idx = (hit.triangleIndex * 3);
-                Vector3 p0 = vertices[tris[hit.triangleIndex * 3 + 0]];
-                Vector3 p1 = vertices[tris[hit.triangleIndex * 3 + 1]];
-                Vector3 p2 = vertices[tris[hit.triangleIndex * 3 + 2]];
                 // These index the vertex array directly with the triangle offset, which matches
                 // the triangle's corners only when every triangle has its own three vertices in
                 // order.
